@@ -75,5 +75,35 @@ namespace ZenmeZa.Tests
             Assert.Contains("订单编号:A001", page);
             Assert.Equal("谢谢惠顾", page[page.Length - 1]);
         }
+
+        [Fact]
+        public void WideLinesWrapAfterTheCharacterThatReachesTheLineSize()
+        {
+            PrintSet.PrintHeader = "欢迎光临";
+            Order order = SampleOrder();
+            // Both labels are 9 columns and each Chinese character adds 2: 大 ends at 29, so 街
+            // ends the row at 31 and 1 ends it at 30.
+            order.Address = "北京市海淀区中关村大街1号";
+            order.Content = "少辣少盐不要香菜葱花2份";
+
+            string[] page = PrintAndRead(order);
+
+            int row = Array.IndexOf(page, "详细地址:北京市海淀区中关村大街");
+            Assert.True(row > 0);
+            Assert.Equal("1号", page[row + 1]);
+            Assert.EndsWith("注:少辣少盐不要香菜葱花2", page[row + 2]);
+            Assert.Equal("份", page[row + 3]);
+        }
+
+        [Fact]
+        public void EmptyFooterIsLeftOff()
+        {
+            PrintSet.PrintHeader = "欢迎光临";
+            PrintSet.PrintFooter = "";
+
+            string[] page = PrintAndRead(SampleOrder());
+
+            Assert.Equal("合计: 24.00", page[page.Length - 1]);
+        }
     }
 }

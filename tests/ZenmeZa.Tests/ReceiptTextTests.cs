@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace ZenmeZa.Tests
@@ -52,6 +53,34 @@ namespace ZenmeZa.Tests
                 "*****************************",
                 "                  合计: 27.50",
                 "" }, Lines(order));
+        }
+
+        [Fact]
+        public void EmptyGroupPrintsNothingAndTotalIsTheCallersTotalCash()
+        {
+            Order order = new Order();
+            order.AddOrderDetail(new OrderDetail("Tea", "3.50", 1, "3.50"));
+            order.NewKind();
+            order.NewKind();
+            order.AddOrderDetail(new OrderDetail("Tea", "3.50", 1, "3.50"));
+            order.TotalCash = 99f;
+
+            string[] lines = Lines(order);
+
+            Assert.Equal(2, lines.Count(l => l.StartsWith("小计:")));
+            Assert.Equal(3, lines.Count(l => l == "*****************************"));
+            Assert.Equal("                  合计: 99.00", lines[lines.Length - 2]);
+        }
+
+        [Theory]
+        [InlineData("Tea", "abc")]
+        [InlineData(null, "3.50")]
+        public void AnyExceptionMakesTheReceiptEmpty(string goodName, string cash)
+        {
+            Order order = new Order();
+            order.AddOrderDetail(new OrderDetail(goodName, "3.50", 1, cash));
+
+            Assert.Equal("", order.ToPrintString());
         }
     }
 }
