@@ -89,6 +89,7 @@ namespace ZenmeZa
             // Centres against a nominal width of 180, taking each header character as headerSize
             // wide. Headersize 18 and 4 characters give (180 - 72) / 2 = 54, plus HeaderOffSet.
             ev.Graphics.DrawString(PrintSet.PrintHeader, printFont, Brushes.Black, (180 - headerSize * PrintSet.PrintHeader.Length) / 2 + PrintSet.HeaderOffSet, 0);
+            printFont.Dispose();
             printFont = new Font("宋体", bodySize, FontStyle.Regular);
             string singlerow = "";
             line = "";
@@ -117,6 +118,8 @@ namespace ZenmeZa
             // The body starts 1.5 header sizes down, which is 27 for headerSize 18. The header
             // itself is drawn at 0.
             ev.Graphics.DrawString(line, printFont, Brushes.Black, 0, (float)(headerSize * 1.5));
+            printFont.Dispose();
+            mypen.Dispose();
             // Everything goes on this one page; text past the page end is not continued.
             ev.HasMorePages = false;        
         }
