@@ -134,7 +134,6 @@ namespace ZenmeZa
             // last, ends with \r\n.
             s = s.TrimEnd();
             string myStr = "";
-            string sb = "";
             while (s.Length > 0)
             {
                 if (s.Length > 20)
@@ -168,7 +167,6 @@ namespace ZenmeZa
         /// <returns>长度</returns>
         public int CharLength(string src)
         {
-            int num = 0;
             // 去掉汉字
             string str = reg.Replace(src, "");
 
