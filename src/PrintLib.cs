@@ -100,7 +100,7 @@ namespace ZenmeZa
                 // wrapped.
                 if (CharLength(str) > LineSize)
                 {
-                    singlerow = SubString1(str);
+                    singlerow = WrapToLineSize(str);
                 }
                 else
                 {
@@ -182,7 +182,7 @@ namespace ZenmeZa
         /// </summary>
         /// <param name="s"></param>
         /// <returns></returns>
-        private string SubString1(string s)
+        private string WrapToLineSize(string s)
         {
             // Trailing spaces are removed first so they never force a wrap.
             s = s.TrimEnd();
