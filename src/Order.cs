@@ -270,12 +270,12 @@ namespace ZenmeZa
         /// </summary>
         public int Print(int lineSize, float HeaderSize, float FontSize)
         {
-            PrintLib m_PrintLib = new PrintLib();
-            m_PrintLib.headerSize = HeaderSize;
-            m_PrintLib.bodySize = FontSize;
+            PrintLib printLib = new PrintLib();
+            printLib.headerSize = HeaderSize;
+            printLib.bodySize = FontSize;
             // Set before ToPrintString so the subtotal and total padding use the requested width.
             LineSize = lineSize;
-            m_PrintLib.Print(this.ToPrintString(), LineSize);
+            printLib.Print(this.ToPrintString(), LineSize);
             return 0;
         }
     }
