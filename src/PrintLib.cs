@@ -26,8 +26,7 @@ namespace ZenmeZa
         internal string GetDefaultDev()
         {
             PrintDocument pd = new PrintDocument();
-            string strDefaultPrinter = pd.PrinterSettings.PrinterName; //获取默认打印机名称
-            return strDefaultPrinter;
+            return pd.PrinterSettings.PrinterName; //获取默认打印机名称
         }
         /// <summary>
         /// Matches runs of characters in the same range IsChinese checks; CharLength counts each of
@@ -43,8 +42,7 @@ namespace ZenmeZa
             try
             {
                 LineSize = linesize;
-                string printname;
-                printname = GetDefaultDev();
+                string printname = GetDefaultDev();
                 PrintData = data;
                 Printing(printname);
                 return true;
@@ -156,8 +154,7 @@ namespace ZenmeZa
         /// <returns></returns>
         public bool IsChinese(string CString)
         {
-            bool BoolValue = System.Text.RegularExpressions.Regex.IsMatch(CString, @"^[\u4e00-\u9fa5]+$");
-            return BoolValue;
+            return System.Text.RegularExpressions.Regex.IsMatch(CString, @"^[\u4e00-\u9fa5]+$");
         }
         #region 字符串操作函数
         /// <summary>
